@@ -21,6 +21,21 @@ namespace LorsaNo
     {
         // 定义控件和变量
 
+        /// <summary>
+        /// 拖动选中点时的绘图类型，决定可移动的坐标
+        /// </summary>
+        private enum eDemo
+        {
+            TV_SCREEN,
+            LOGO_FULL,
+            WIREFRAME,
+            PARTITION,
+            SURFACE_1,
+            SURFACE_2,
+            PLUS_SHAPE,
+            BAR_GRAPH
+        }
+
         private static Timer refresh_time = new Timer();
 
         /// <summary>
