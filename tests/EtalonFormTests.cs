@@ -1,3 +1,4 @@
+using ACS.SPiiPlusNET;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -166,6 +167,8 @@ namespace LorsaNo.Tests
             Assert.True(log.IndexOf("下发指令:0 点：1 2 3") < log.IndexOf("下发指令:1 点：4.5 5 -6"));
             Assert.Equal(0, CurrentIndex());
             Assert.False(MoveTimerRuns(etalon));
+            Dictionary<Axis, double> position = Ui.Field<Dictionary<Axis, double>>(main._acs, "position");
+            Assert.Equal(new[] { 5, 4.5, -6 }, new[] { Axis.ACSC_AXIS_0, Axis.ACSC_AXIS_1, Axis.ACSC_AXIS_8 }.Select(a => position[a]));
             Ui.Close(main);
         }
 
