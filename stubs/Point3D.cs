@@ -4,9 +4,9 @@ namespace Telerik.WinControls.UI
 {
     public class Point3D
     {
-        public double X { get; set; }
-        public double Y { get; set; }
-        public double Z { get; set; }
+        public double X { get; }
+        public double Y { get; }
+        public double Z { get; }
 
         public Point3D(double x, double y, double z)
         {
