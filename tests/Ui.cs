@@ -107,8 +107,6 @@ namespace LorsaNo.Tests
         public static T Field<T>(object owner, string name)
         {
             Type type = owner as Type ?? owner.GetType();
-            while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static) == null)
-                type = type.BaseType;
             return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
                 .GetValue(owner is Type ? null : owner);
         }
