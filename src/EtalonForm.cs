@@ -60,6 +60,7 @@ namespace LorsaNo
         /// values.
         /// </summary>
         private double dwellTime = 2000;
+        private readonly Stopwatch dwellWatch = new Stopwatch();
 
         private readonly MainForm mainFrom;
         private readonly Api _acs;
@@ -329,6 +330,7 @@ namespace LorsaNo
             {
                 MessageBox.Show(this, ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            bmp.Dispose();
         }
 
         private void comboMouse_SelectedIndexChanged(object sender, EventArgs e)
@@ -359,11 +361,11 @@ namespace LorsaNo
         private void comboColors_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.me_ColorScheme = (eColorScheme)this.comboColors.SelectedIndex;
-            // Replots the full imported list, including points outside the travel limits. Nothing
-            // is drawn before the first import.
+            // Replots the points inside the travel limits, as the import does. Nothing is drawn
+            // before the first import.
             if (etalon_points.Count > 0)
             {
-                PointScatterPlot(etalon_points);
+                PointScatterPlot(filteredPoints);
             }
         }
 
@@ -471,8 +473,9 @@ namespace LorsaNo
 
             refresh_time.Stop();
             timer_move.Stop();
-            // The next start begins again from the first filtered point.
+            // The next start begins again from the first filtered point, with a whole dwell.
             currentIndex = 0;
+            dwellWatch.Reset();
         }
 
         private void btn_etalon_import_Click(object sender, EventArgs e)
@@ -706,9 +709,13 @@ namespace LorsaNo
             // index, so the next start begins at the first point.
             if (filteredPoints.Count > 0 && currentIndex < filteredPoints.Count)
             {
-                // Blocks the UI thread for dwellTime milliseconds before each new target is sent.
-                // While it sleeps, no timer ticks, repaints or button clicks are processed.
-                Thread.Sleep((int)dwellTime);
+                // Waits dwellTime milliseconds at the reached point before each new target is
+                // sent, counted over the move timer's ticks so the UI thread stays free.
+                if (!dwellWatch.IsRunning)
+                    dwellWatch.Start();
+                if (dwellWatch.ElapsedMilliseconds < dwellTime)
+                    return;
+                dwellWatch.Reset();
                 Point point = filteredPoints[currentIndex];
                 DebugDfn.AddLogText("下发指令:" + currentIndex.ToString() + " 点：" + point.X.ToString() + " " + point.Y.ToString() + " " + point.Z.ToString(), Color.Empty);
                 // The index moves past the point before the command is sent, so while the axes
@@ -729,7 +736,7 @@ namespace LorsaNo
 
         private bool IsAtTarget()
         {
-            return mainFrom.GetIsMoving();
+            return !mainFrom.GetIsMoving();
         }
     }
 }

@@ -55,11 +55,11 @@ namespace LorsaNo
         }
 
         /// <summary>
-        /// True when the last move is done: every axis is in position and none is moving.
+        /// True while the last move is not done: an axis is moving or not yet in position.
         /// </summary>
         public bool GetIsMoving()
         {
-            return Motors().All(axis => (_acs.GetMotorState(axis) & (MotorStates.ACSC_MST_INPOS | MotorStates.ACSC_MST_MOVE)) == MotorStates.ACSC_MST_INPOS);
+            return Motors().Any(axis => (_acs.GetMotorState(axis) & (MotorStates.ACSC_MST_INPOS | MotorStates.ACSC_MST_MOVE)) != MotorStates.ACSC_MST_INPOS);
         }
 
         public void StartCounting()

@@ -81,9 +81,10 @@ namespace LorsaNo.Tests
             MainForm main;
             EtalonForm etalon = Ui.OpenEtalon(out main);
             Editor3D editor = Ui.Editor(etalon);
-            Ui.Import(etalon, "G01 X0 Y0 Z-50", "G01 X10 Y10 Z50");
+            Ui.Import(etalon, "G01 X0 Y0 Z-50", "G01 X10 Y10 Z50", "G01 X300 Y0 Z0");
 
             Ui.Field<ComboBox>(etalon, "comboColors").SelectedIndex = 1;
+            Assert.Equal(2, Ui.Shapes(etalon).Count);
             byte[] rainbow = Png(editor.GetScreenshot());
             Ui.Field<ComboBox>(etalon, "comboColors").SelectedIndex = 5;
             Assert.NotEqual(rainbow, Png(editor.GetScreenshot()));
@@ -191,6 +192,11 @@ namespace LorsaNo.Tests
             MainForm main;
             EtalonForm etalon = Ui.OpenEtalon(out main);
             Ui.Import(etalon, "G01 X1 Y2 Z3", "G01 X4 Y5 Z6", "G01 X7 Y8 Z9");
+            Ui.Click(etalon, "btn_startmove");
+            Ui.Pump(1000);
+            Ui.Click(etalon, "btn_stop");
+            Assert.DoesNotContain("下发指令", Ui.Log(etalon));
+
             Ui.Click(etalon, "btn_startmove");
             Assert.True(Ui.PumpUntil(() => Ui.Log(etalon).Contains("下发指令:0")));
 

@@ -52,6 +52,7 @@ namespace LorsaNo.Tests
             RichTextBox box = DebugDfn.textBox_Msg;
             box.Clear();
 
+            Clipboard.SetText("剪贴板");
             for (int i = 0; i < 799; i++)
                 DebugDfn.AddLogText("行" + i);
             Application.DoEvents();
@@ -62,6 +63,8 @@ namespace LorsaNo.Tests
             Assert.Equal(800, full);
             Assert.InRange(box.Lines.Length, 390, 420);
             Assert.EndsWith("--行799", box.Lines[box.Lines.Length - 2]);
+            Assert.Equal(box.TextLength, box.SelectionStart);
+            Assert.Equal("剪贴板", Clipboard.GetText());
             Ui.Close(main);
         }
 

@@ -27,7 +27,7 @@ namespace LorsaNo.Tests
             timer.Dispose();
 
             Assert.True(shown.totalAxisEnabled);
-            Assert.True(shown.GetIsMoving());
+            Assert.False(shown.GetIsMoving());
             string archive = Directory.GetFiles(Path.Combine(dir, "DebugFiles", "DebugFiles"), "Debug(*).txt").Single();
             Assert.Equal(new[] { "电机使能：True", "软件关闭！" }, File.ReadAllLines(archive));
         }

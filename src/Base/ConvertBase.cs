@@ -39,10 +39,10 @@ namespace LorsaNo.Base
         public static byte[] HexStringToBytes(string str)
         {
             // Spaces are removed first, so "0A 1B" and "0A1B" both give {0x0A, 0x1B}. A non-hex
-            // pair makes Convert.ToByte throw FormatException.
+            // pair makes Convert.ToByte throw FormatException. An odd last digit is left out.
             str = str.Replace(" ", "");
             byte[] bytes = new byte[str.Length / 2];
-            for (int i = 0; i < str.Length; i += 2)
+            for (int i = 0; i + 1 < str.Length; i += 2)
                 bytes[i / 2] = System.Convert.ToByte(str.Substring(i, 2), 16);
             return bytes; //返回字节数组    
         }

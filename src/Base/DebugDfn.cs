@@ -120,12 +120,13 @@ namespace LorsaNo.Base
                         else
                             SetText(textBox_Msg, strDebugMsg, m_color, false, 16);
 
-                        // Past 800 lines, the first half of the characters is removed. Cut also
-                        // places that text on the clipboard.
+                        // Past 800 lines, the first half of the characters is removed, and the
+                        // caret goes back to the end, to the newest line.
                         if (textBox_Msg.Lines.Length > 800)
                         {
                             textBox_Msg.Select(0, textBox_Msg.TextLength / 2);
-                            textBox_Msg.Cut();
+                            textBox_Msg.SelectedText = "";
+                            textBox_Msg.SelectionStart = textBox_Msg.TextLength;
                         }
 
                         textBox_Msg.ScrollToCaret();

@@ -217,9 +217,9 @@ namespace LorsaNo.Base
         /// <returns></returns>
         public static bool GetPlcBit(byte[] byteData, int dataAddr, int index, int startAddr)
         {
-            // A failed read passes -1 on, and -1 reads as a set bit.
+            // A failed read answers -1, which reads as no bit set.
             int data = GetPlcData(byteData, dataAddr, startAddr);
-            bool bret = GetPlcBit(data, index);
+            bool bret = data != -1 && GetPlcBit(data, index);
             return bret;
         }
         /// <summary>
@@ -233,7 +233,7 @@ namespace LorsaNo.Base
         public static bool GetPlcBitH2Low(byte[] byteData, int dataAddr, int index, int startAddr)
         {
             int data = GetPlcData(byteData, dataAddr, startAddr);
-            bool bret = GetPlcBitH2Low(data, index);
+            bool bret = data != -1 && GetPlcBitH2Low(data, index);
             return bret;
         }
         /// <summary>

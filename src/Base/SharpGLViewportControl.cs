@@ -65,12 +65,12 @@ namespace LorsaNo.Base
             gl.LoadIdentity();
 
             // 开始绘制点
+            gl.PointSize(5);
             gl.Begin(OpenGL.GL_POINTS);
             gl.Color(System.Drawing.Color.White);
             foreach (var point in pointCloud)
             {
                 gl.Color(1f, 0f, 0f);
-                gl.PointSize(5);
                 gl.Vertex(point.X, point.Y, point.Z);
             }
             gl.End();

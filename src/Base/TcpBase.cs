@@ -28,10 +28,11 @@ namespace LorsaNo.Base
             p.Start();   //启动ping
 
             // Blocks until ping exits. The output is matched against both English and Chinese ping
-            // messages, and output that matches none of them is returned as-is.
+            // messages, and output that matches none of them is returned as-is. An unreachable
+            // reply also counts as received (0% loss), so it is not taken as a connection.
             string strRst = p.StandardOutput.ReadToEnd();
             string strConnect;
-            if ((strRst.Contains("(0% loss)")) || (strRst.Contains("(0% 丢失)")))
+            if (((strRst.Contains("(0% loss)")) || (strRst.Contains("(0% 丢失)"))) && !strRst.Contains("Destination host unreachable."))
                 strConnect = "连接";
             else if ((strRst.Contains("Request timed out")) || (strRst.Contains("请求超时")))
                 strConnect = "超时";
