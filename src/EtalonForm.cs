@@ -62,7 +62,7 @@ namespace LorsaNo
         private double dwellTime = 2000;
         private readonly Stopwatch dwellWatch = new Stopwatch();
 
-        private readonly MainForm mainFrom;
+        private readonly MainForm mainForm;
         private readonly Api _acs;
 
         /// <summary>
@@ -76,11 +76,11 @@ namespace LorsaNo
             Axis.ACSC_NONE
         };
 
-        public EtalonForm(MainForm _mainFrom)
+        public EtalonForm(MainForm _mainForm)
         {
             InitializeComponent();
-            mainFrom = _mainFrom;
-            _acs = _mainFrom._acs;
+            mainForm = _mainForm;
+            _acs = _mainForm._acs;
         }
 
 
@@ -379,7 +379,7 @@ namespace LorsaNo
 
             int timeout = 5000;
 
-            if (mainFrom.totalAxisEnabled == false)
+            if (mainForm.totalAxisEnabled == false)
             {
                 DebugDfn.AddLogText("存在电机未使能", Color.Empty);
                 // Each wait uses its own 5000 ms timeout, so the three axes can take up to 15 s in
@@ -419,8 +419,8 @@ namespace LorsaNo
 
                 // Restarting the counter here makes it count from the moment the sequence is
                 // handed to the controller.
-                mainFrom.StopCounting();
-                mainFrom.StartCounting();
+                mainForm.StopCounting();
+                mainForm.StartCounting();
             }
 
         }
@@ -433,7 +433,7 @@ namespace LorsaNo
         {
             int timeout = 5000;
 
-            if(mainFrom.totalAxisEnabled == false)
+            if(mainForm.totalAxisEnabled == false)
             {
                 DebugDfn.AddLogText("存在电机未使能", Color.Empty);
                 _acs.WaitMotorEnabled(Axis.ACSC_AXIS_0, 1, timeout);
@@ -469,7 +469,7 @@ namespace LorsaNo
                 MessageBox.Show(ex.Message, "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 System.Diagnostics.Debug.WriteLine(ex.Message);
             }
-            mainFrom.StopCounting();
+            mainForm.StopCounting();
 
             refresh_time.Stop();
             timer_move.Stop();
@@ -724,7 +724,7 @@ namespace LorsaNo
                 currentIndex++;
 
 
-                mainFrom.SetPositionXyz(Point.FromPoint(point));
+                mainForm.SetPositionXyz(Point.FromPoint(point));
             }
             else
             {
@@ -736,7 +736,7 @@ namespace LorsaNo
 
         private bool IsAtTarget()
         {
-            return !mainFrom.GetIsMoving();
+            return !mainForm.GetIsMoving();
         }
     }
 }
