@@ -36,7 +36,7 @@ namespace LorsaNo
             BAR_GRAPH
         }
 
-        private static Timer refresh_time = new Timer();
+        private static Timer refresh_timer = new Timer();
 
         /// <summary>
         /// This is static, so every EtalonForm instance shares one progress index, and so do the
@@ -142,13 +142,13 @@ namespace LorsaNo
             comboMouse.SelectedIndex = 0;
 
             //Timer settings
-            refresh_time.Interval = 100;
-            // refresh_time is static. Each load of any EtalonForm adds one more OnAnimationTimer
+            refresh_timer.Interval = 100;
+            // refresh_timer is static. Each load of any EtalonForm adds one more OnAnimationTimer
             // handler to the same timer.
-            refresh_time.Tick += this.OnAnimationTimer;
+            refresh_timer.Tick += this.OnAnimationTimer;
             // The refresh begins at load, before any motion, so imported points are redrawn gray
             // every 100 ms.
-            refresh_time.Start();
+            refresh_timer.Start();
         }
 
 
@@ -449,7 +449,7 @@ namespace LorsaNo
             {
                 DebugDfn.AddLogText("待添加点的数量：" + filteredPoints.Count.ToString(), Color.Empty);
                 timer_move.Start();
-                refresh_time.Start();
+                refresh_timer.Start();
 
             }
         }
@@ -471,7 +471,7 @@ namespace LorsaNo
             }
             mainForm.StopCounting();
 
-            refresh_time.Stop();
+            refresh_timer.Stop();
             timer_move.Stop();
             // The next start begins again from the first filtered point, with a whole dwell.
             currentIndex = 0;

@@ -204,7 +204,7 @@ namespace LorsaNo.Tests
 
             Assert.Contains("立即停止 已发送命令", Ui.Log(etalon));
             Assert.False(MoveTimerRuns(etalon));
-            Assert.False(Ui.Field<Timer>(typeof(EtalonForm), "refresh_time").Enabled);
+            Assert.False(Ui.Field<Timer>(typeof(EtalonForm), "refresh_timer").Enabled);
             Assert.Equal(0, CurrentIndex());
             Ui.Click(etalon, "btn_startmove");
             Assert.True(Ui.PumpUntil(() => Regex.Matches(Ui.Log(etalon), "下发指令:0 ").Count == 2));
