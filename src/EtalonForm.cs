@@ -9,7 +9,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Windows.Forms;
 using static LorsaNo.Base.DebugDfn;
 using static Plot3D.Editor3D;
@@ -199,12 +198,12 @@ namespace LorsaNo
                 else
                 {
                     // Add a scatter dot to it.
-                    cShape3D i_Shape = i_Scatter.AddShape(i_Point, eScatterShape.Circle, 3);
+                    i_Scatter.AddShape(i_Point, eScatterShape.Circle, 3);
                 }
             }
 
             // Convert scatter data to lines instead.
-            cLine3D[] i_LinesFound = i_Lines.AddConnectedLines(i_PointListForLine, 3);
+            i_Lines.AddConnectedLines(i_PointListForLine, 3);
 
             this.editor3D.Clear();
             this.editor3D.Normalize = eNormalize.Separate;
@@ -594,16 +593,12 @@ namespace LorsaNo
 
             foreach (var point in points)
             {
-                double i_X = point.X;
-                double i_Y = point.Y;
-                double i_Z = point.Z;
-
-                cPoint3D i_Point = new cPoint3D(i_X, i_Y, i_Z, "Scatter Point");
-                cShape3D i_Shape = i_Scatter.AddShape(i_Point, eScatterShape.Circle, 3);
+                cPoint3D i_Point = new cPoint3D(point.X, point.Y, point.Z, "Scatter Point");
+                i_Scatter.AddShape(i_Point, eScatterShape.Circle, 3);
             }
 
             // Convert scatter data to lines instead.
-            cLine3D[] i_LinesFound = i_Lines.AddConnectedLines(i_PointListForLine, 3);
+            i_Lines.AddConnectedLines(i_PointListForLine, 3);
 
             this.editor3D.Clear();
             this.editor3D.Normalize = eNormalize.Separate;
@@ -651,33 +646,18 @@ namespace LorsaNo
             {
                 if (i < currentIndex - 1)
                 {
-                    double i_X = filteredPoints[i].X;
-                    double i_Y = filteredPoints[i].Y;
-                    double i_Z = filteredPoints[i].Z;
-
-                    cPoint3D i_Point = new cPoint3D(i_X, i_Y, i_Z, "Scatter Point");
-                    SolidBrush FilledCircleBrushGREEN = new SolidBrush(Color.Green); // For filled shapes.
-                    cShape3D i_Shape = i_Scatter.AddShape(i_Point, eScatterShape.Circle, 5, FilledCircleBrushGREEN);
+                    cPoint3D i_Point = new cPoint3D(filteredPoints[i].X, filteredPoints[i].Y, filteredPoints[i].Z, "Scatter Point");
+                    i_Scatter.AddShape(i_Point, eScatterShape.Circle, 5, new SolidBrush(Color.Green)); // For filled shapes.
 
                 } else if (i == currentIndex - 1)
                 {
-                    double i_X = filteredPoints[i].X;
-                    double i_Y = filteredPoints[i].Y;
-                    double i_Z = filteredPoints[i].Z;
-
-                    cPoint3D i_Point = new cPoint3D(i_X, i_Y, i_Z, "Scatter Point");
-                    SolidBrush FilledCircleBrush = new SolidBrush(Color.OrangeRed); // For filled shapes.
-                    cShape3D i_Shape = i_Scatter.AddShape(i_Point, eScatterShape.Circle, 5, FilledCircleBrush);
+                    cPoint3D i_Point = new cPoint3D(filteredPoints[i].X, filteredPoints[i].Y, filteredPoints[i].Z, "Scatter Point");
+                    i_Scatter.AddShape(i_Point, eScatterShape.Circle, 5, new SolidBrush(Color.OrangeRed)); // For filled shapes.
                 }
                 else
                 {
-                    double i_X = filteredPoints[i].X;
-                    double i_Y = filteredPoints[i].Y;
-                    double i_Z = filteredPoints[i].Z;
-
-                    cPoint3D i_Point = new cPoint3D(i_X, i_Y, i_Z, "Scatter Point");
-                    SolidBrush FilledCircleBrush = new SolidBrush(Color.Gray); // For filled shapes.
-                    cShape3D i_Shape = i_Scatter.AddShape(i_Point, eScatterShape.Circle, 3, FilledCircleBrush);
+                    cPoint3D i_Point = new cPoint3D(filteredPoints[i].X, filteredPoints[i].Y, filteredPoints[i].Z, "Scatter Point");
+                    i_Scatter.AddShape(i_Point, eScatterShape.Circle, 3, new SolidBrush(Color.Gray)); // For filled shapes.
                 }
 
                 this.editor3D.Clear();
