@@ -746,10 +746,7 @@ namespace LorsaNo.Base
 
             public static int XtoD(string instr)
             {
-                int num1 = Convert.ToInt32(instr, 16);
-                int num2 = Convert.ToInt32("1100", 2);
-                int num3 = Convert.ToInt32("12", 8);
-                return num1;
+                return Convert.ToInt32(instr, 16);
             }
 
 

@@ -157,9 +157,9 @@ namespace LorsaNo.Base
         {
             mRichTextBox.SelectionColor = mColor;
             if (bBold)
-                mRichTextBox.SelectionFont = new Font("Segoe UI", size, FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte)(134)));
+                mRichTextBox.SelectionFont = new Font("Segoe UI", size, FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, 134);
             else
-                mRichTextBox.SelectionFont = new Font("Segoe UI", size, FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(134)));
+                mRichTextBox.SelectionFont = new Font("Segoe UI", size, FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 134);
 
         }
 
